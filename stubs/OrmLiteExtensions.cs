@@ -58,10 +58,10 @@ namespace ServiceStack.OrmLite
         public static void Update<T>(this IDbConnection db, T obj)
         {
             var key = Columns<T>().Single(p => p.IsDefined(typeof(PrimaryKeyAttribute)));
-            var columns = Columns<T>().Where(p => p != key).Append(key).ToArray();
-            var sets = string.Join(", ", columns.Take(columns.Length - 1).Select((p, i) => $"{Quote(p.Name)} = @p{i}"));
-            Execute(db, $"UPDATE {Table<T>()} SET {sets} WHERE {Quote(key.Name)} = @p{columns.Length - 1}",
-                columns.Select(p => p.GetValue(obj)).ToArray());
+            var others = Columns<T>().Where(p => p != key).ToArray();
+            var sets = string.Join(", ", others.Select((p, i) => $"{Quote(p.Name)} = @p{i}"));
+            Execute(db, $"UPDATE {Table<T>()} SET {sets} WHERE {Quote(key.Name)} = @p{others.Length}",
+                others.Append(key).Select(p => p.GetValue(obj)).ToArray());
         }
 
         private static PropertyInfo[] Columns<T>() =>
