@@ -3,7 +3,8 @@
  * the CredentialManagerStore table. Configure must run first to set the connection string and any
  * default entries. Load reads the row and adds defaults whose ids are missing. It saves when
  * entries were added or no row existed, then swaps in new id-keyed dictionaries under the lock.
- * GetLogin and GetApiKey run Load on first use, and SaveData writes the current dictionaries back.
+ * GetLogin, GetApiKey and SaveData run Load first when nothing is loaded yet, and SaveData writes
+ * the current dictionaries back.
  */
 using Newtonsoft.Json;
 using ServiceStack.OrmLite;
@@ -131,6 +132,7 @@ namespace galnevex.Services.CredentialManager
 
         public static void SaveData()
         {
+            lock (_lock) if (!IsLoaded) Load();
             CredentialStoreData data;
             lock (_lock)
                 data = new CredentialStoreData
@@ -166,14 +168,14 @@ namespace galnevex.Services.CredentialManager
         {
                   // After the first Load, IsLoaded stays true and later calls read only memory; an
                   // unknown id returns null rather than throwing.
-                  if (!IsLoaded) Load();
+                  lock (_lock) if (!IsLoaded) Load();
                 lock (_lock)
                     return _logins.TryGetValue(id, out var l) ? l : null;
         }
 
         public static ApiKey GetApiKey(int id)
         {
-                  if (!IsLoaded) Load();
+                  lock (_lock) if (!IsLoaded) Load();
                 lock (_lock)
                     return _apiKeys.TryGetValue(id, out var a) ? a : null;
         }

@@ -147,5 +147,17 @@ namespace galnevex.Services.CredentialManager.Tests
             Assert.Contains("edited", after.Data);
             Assert.True(after.ModifiedOn > before.ModifiedOn);
         }
+
+        [Fact]
+        public void SaveData_BeforeAnyLoad_KeepsTheStoredEntries()
+        {
+            StoreRow(@"{ ""Logins"": [ { ""Id"": 1, ""Password"": ""stored"" } ], ""ApiKeys"": [] }");
+            // As in a new process, where nothing has been loaded yet.
+            typeof(Service).GetProperty(nameof(Service.IsLoaded)).SetValue(null, false);
+            Service.Configure(ConnectionString);
+            Service.SaveData();
+
+            Assert.Contains("stored", Assert.Single(Rows()).Data);
+        }
     }
 }
