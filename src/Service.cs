@@ -166,18 +166,18 @@ namespace galnevex.Services.CredentialManager
 
         public static Login GetLogin(int id)
         {
-                  // After the first Load, IsLoaded stays true and later calls read only memory; an
-                  // unknown id returns null rather than throwing.
-                  lock (_lock) if (!IsLoaded) Load();
-                lock (_lock)
-                    return _logins.TryGetValue(id, out var l) ? l : null;
+            // After the first Load, IsLoaded stays true and later calls read only memory; an
+            // unknown id returns null rather than throwing.
+            lock (_lock) if (!IsLoaded) Load();
+            lock (_lock)
+                return _logins.TryGetValue(id, out var l) ? l : null;
         }
 
         public static ApiKey GetApiKey(int id)
         {
-                  lock (_lock) if (!IsLoaded) Load();
-                lock (_lock)
-                    return _apiKeys.TryGetValue(id, out var a) ? a : null;
+            lock (_lock) if (!IsLoaded) Load();
+            lock (_lock)
+                return _apiKeys.TryGetValue(id, out var a) ? a : null;
         }
     }
 
