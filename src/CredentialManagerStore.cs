@@ -3,7 +3,6 @@
  * each save.
  */
 using ServiceStack.DataAnnotations;
-using ServiceStack.OrmLite;
 using System;
 
 namespace galnevex.Services.CredentialManager
